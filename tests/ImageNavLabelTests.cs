@@ -142,25 +142,29 @@ namespace Dalnetix.Net.KControl.Tests
         }
 
         [Fact]
-        public void PerformClickRaisesClickOnlyWhenSelectable()
+        public void AcceptKeyClicksAndSetsDialogResultOnlyWhenSelectable()
         {
             using (Form form = new Form())
             {
                 int clicks = 0;
+                object clicked = null;
                 this.inl.Click += (s, e) => clicks++;
+                this.inl.InlClick += (s, e) => clicked = s;
+                this.inl.DialogResult = DialogResult.Yes;
+                this.inl.DialogResult = (DialogResult)42;
                 form.Controls.Add(this.inl);
+                form.AcceptButton = this.inl;
                 form.Show();
-                this.inl.PerformClick();
+                typeof(Form).GetMethod("ProcessDialogKey", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(form, new object[] { Keys.Enter });
                 Assert.Equal(1, clicks);
+                Assert.Same(this.inl, clicked);
+                Assert.Equal(DialogResult.Yes, form.DialogResult);
 
                 this.inl.Enabled = false;
                 this.inl.PerformClick();
                 Assert.Equal(1, clicks);
             }
-
-            this.inl.DialogResult = DialogResult.Yes;
-            this.inl.DialogResult = (DialogResult)42;
-            Assert.Equal(DialogResult.Yes, this.inl.DialogResult);
         }
     }
 }

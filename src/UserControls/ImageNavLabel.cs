@@ -316,8 +316,8 @@ namespace Dalnetix.Net.KControl.UserControls
         public event EventHandler InlClick;
 
         /// <summary>
-        /// The sender passed on is the child that was clicked (panel, label or pictureBox), not
-        /// this control.
+        /// The sender passed on is the child that was clicked (panel, label or pictureBox), or this
+        /// control when PerformClick raises it.
         /// </summary>
         public void ImageNavLabel_Click(object sender, EventArgs e)
         {
@@ -448,13 +448,17 @@ namespace Dalnetix.Net.KControl.UserControls
                     if (BackStyle == BackColorStyle.LinearGradient)  //当背景渐变时
                     {
                         //定义背景渐变画笔
-                        LinearGradientBrush brush = new LinearGradientBrush(rec, Color.FromArgb(128, 191, 191, 191), Color.FromArgb(128, 255, 255, 255), 270, false);
-                        e.Graphics.FillRectangle(brush, rec);  //使用画笔重绘rec(e.ClipRectangle)矩形的背景渐变
+                        using (LinearGradientBrush brush = new LinearGradientBrush(rec, Color.FromArgb(128, 191, 191, 191), Color.FromArgb(128, 255, 255, 255), 270, false))
+                        {
+                            e.Graphics.FillRectangle(brush, rec);  //使用画笔重绘rec(e.ClipRectangle)矩形的背景渐变
+                        }
                     }
                     if (BackStyle == BackColorStyle.Solid)
                     {
-                        SolidBrush sb = new SolidBrush(Color.Transparent);
-                        e.Graphics.FillRectangle(sb, rec);
+                        using (SolidBrush sb = new SolidBrush(Color.Transparent))
+                        {
+                            e.Graphics.FillRectangle(sb, rec);
+                        }
                     }
                     e.Graphics.Flush();  //清空画布缓冲区        
                 }
@@ -498,15 +502,20 @@ namespace Dalnetix.Net.KControl.UserControls
         }
 
         /// <summary>
-        /// OnClick raises the inherited Click event, not InlClick, so handlers attached only to
-        /// InlClick do not run. Nothing happens when CanSelect is false, for example while hidden
-        /// or disabled.
+        /// Like a button, gives the form this DialogResult and raises both Click and InlClick.
+        /// Nothing happens when CanSelect is false, for example while hidden or disabled.
         /// </summary>
         public void PerformClick()
         {
             if (this.CanSelect)
             {
+                Form form = this.FindForm();
+                if (form != null)
+                {
+                    form.DialogResult = this.DialogResult;
+                }
                 this.OnClick(EventArgs.Empty);
+                ImageNavLabel_Click(this, EventArgs.Empty);
             }
         }
         #endregion
